@@ -63,10 +63,11 @@ namespace Launcher
             this.Dispatcher.BeginInvoke(new Action(() =>
             {
 
-                // Failure of the launch step is not subscribed here, so only completion hides the
-                // mask.
+                // A failed launch hides the mask and shows its message, as a failed extraction
+                // does.
                 LaunchProcessorTask task = new LaunchProcessorTask(exeFilePath);
                 task.TaskCompleteEvent += LaunchProcessorComplete;
+                task.TaskFailedEvent += FailedExtractExeEvent;
                 Thread t = new Thread(task.Launch);
                 t.IsBackground = true;
                 t.Start();
@@ -111,9 +112,9 @@ namespace Launcher
         private void MediaEl_MediaEnded(object sender, RoutedEventArgs e)
         {
             MediaElement mediaElement = (MediaElement)sender;
-            // Moving Position past the end after MediaEnded restarts the clip so the loop
+            // Moving Position back to the start after MediaEnded restarts the clip so the loop
             // continues.
-            mediaElement.Position = mediaElement.Position.Add(TimeSpan.FromMilliseconds(1));
+            mediaElement.Position = TimeSpan.FromMilliseconds(1);
         }
 
         private void Window_Loaded(object sender, RoutedEventArgs e)

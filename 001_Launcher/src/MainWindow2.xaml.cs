@@ -65,10 +65,10 @@ namespace Launcher
             {
 
                 LaunchProcessorTask task = new LaunchProcessorTask(exeFilePath);
-                // Only completion is wired here, so a missing executable or a failed Process.Start
-                // does not reach the user. The mask is still hidden because completion also fires
-                // after the missing-file report.
+                // A missing executable or a failed Process.Start hides the mask and reaches the
+                // user; completion also fires after the missing-file report.
                 task.TaskCompleteEvent += LaunchProcessorComplete;
+                task.TaskFailedEvent += FailedExtractExeEvent;
                 Thread t = new Thread(task.Launch);
                 t.IsBackground = true;
                 t.Start();
@@ -119,9 +119,9 @@ namespace Launcher
         private void MediaEl_MediaEnded(object sender, RoutedEventArgs e)
         {
             MediaElement mediaElement = (MediaElement)sender;
-            // Nudging Position by 1 ms on MediaEnded restarts playback so the animation keeps
+            // Setting Position back to 1 ms on MediaEnded restarts playback so the animation keeps
             // looping.
-            mediaElement.Position = mediaElement.Position.Add(TimeSpan.FromMilliseconds(1));
+            mediaElement.Position = TimeSpan.FromMilliseconds(1);
         }
 
         private void Window_Loaded(object sender, RoutedEventArgs e)

@@ -28,6 +28,9 @@ namespace Launcher.Helpers
                 process.StartInfo.CreateNoWindow = true;
 
                 process.Start();
+                // Both outputs are drained, so a full pipe never stalls cmd.
+                process.BeginOutputReadLine();
+                process.BeginErrorReadLine();
 
                 process.StandardInput.WriteLine(cmd);
                 process.StandardInput.AutoFlush = true;
@@ -51,12 +54,13 @@ namespace Launcher.Helpers
                 process.StartInfo.CreateNoWindow = true;
 
                 process.Start();
+                process.BeginErrorReadLine();
 
                 process.StandardInput.WriteLine(cmd);
                 process.StandardInput.AutoFlush = true;
 
-                // Keeps the last non-empty line of output. Stderr is redirected but never read, so
-                // heavy error output can fill its buffer and stall the process.
+                // Keeps the last non-empty line of output. Stderr is drained and discarded, so
+                // heavy error output cannot fill its buffer and stall the process.
                 StreamReader sr = process.StandardOutput;
                 result = sr.ReadLine();
                 while (!sr.EndOfStream)

@@ -43,7 +43,7 @@ namespace Launcher.Tasks
                 // "Launcher.Resources.Installers.DeployMediaCreator.exe". When no such resource
                 // exists the stream is null, and an empty file is written and reported as
                 // complete.
-                Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceToLookFor);
+                using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceToLookFor))
                 using (FileStream fileStream = new FileStream(tmpFilePath, FileMode.Create))
                 {
                     stream?.CopyTo(fileStream);

@@ -15,10 +15,12 @@ namespace BundleGUI.helpers
 			for (var index = 0; index < processesByName.Length; index++)
 			{
 				processIndexdName = index == 0 ? processName : processName + "#" + index;
-				var processId = new PerformanceCounter("Process", "ID Process", processIndexdName);
-				if ((int)processId.NextValue() == pid)
+				using (var processId = new PerformanceCounter("Process", "ID Process", processIndexdName))
 				{
-					return processIndexdName;
+					if ((int)processId.NextValue() == pid)
+					{
+						return processIndexdName;
+					}
 				}
 			}
 
@@ -31,8 +33,10 @@ namespace BundleGUI.helpers
 		{
 			// The counter gives the creator's ID, and GetProcessById throws if that process has
 			// already exited.
-			var parentId = new PerformanceCounter("Process", "Creating Process ID", indexedProcessName);
-			return Process.GetProcessById((int)parentId.NextValue());
+			using (var parentId = new PerformanceCounter("Process", "Creating Process ID", indexedProcessName))
+			{
+				return Process.GetProcessById((int)parentId.NextValue());
+			}
 		}
 
 		/// <summary>
